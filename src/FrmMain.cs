@@ -48,6 +48,8 @@ namespace Get_Hash
         {
             //加载组件
             InitializeComponent();
+            //Mono 的 TextBox 自带右键菜单，会盖过 CMUse；Windows 上本来就是 null
+            txtResult.ContextMenu = null;
 
             //获取焦点
             txtResult.Focus();
