@@ -160,7 +160,7 @@ namespace Get_Hash
         /// <param name="fileName"></param>
         private void ShowText(string fileName)
         {
-            StringBuilder stringBuildere = new StringBuilder();
+            StringBuilder stringBuilder = new StringBuilder();
             // Lines are gathered first and appended once, so a file that fails adds nothing to the
             // text box and only shows its message.
             try
@@ -168,32 +168,32 @@ namespace Get_Hash
                 // Only the first entry returned for the path is read.
                 var fileInfo = fileManager.GetFileInfo(fileName);
 
-                stringBuildere.AppendLine("文件路径：" + fileInfo[0].FileName);
+                stringBuilder.AppendLine("文件路径：" + fileInfo[0].FileName);
                 if (cbCreateTime.Checked)
-                    stringBuildere.AppendLine("创建时间：" + fileInfo[0].CreateTime);
+                    stringBuilder.AppendLine("创建时间：" + fileInfo[0].CreateTime);
                 if (cbModifyTime.Checked)
-                    stringBuildere.AppendLine("修改时间：" + fileInfo[0].ModifyTime);
+                    stringBuilder.AppendLine("修改时间：" + fileInfo[0].ModifyTime);
                 // Length and CRC32 arrive as strings, so a zero value is matched as the text "0"
                 // and its line is left out.
                 if (cbFileSize.Checked && fileInfo[0].Length != "0")
-                    stringBuildere.AppendLine("文件大小：" + fileInfo[0].Length + " 字节");
+                    stringBuilder.AppendLine("文件大小：" + fileInfo[0].Length + " 字节");
                 // A description or version that is null is left out rather than printed empty.
                 if (cbFilePs.Checked && fileInfo[0].FileDescription != null)
-                    stringBuildere.AppendLine("文件说明：" + fileInfo[0].FileDescription);
+                    stringBuilder.AppendLine("文件说明：" + fileInfo[0].FileDescription);
                 if (cbVersion.Checked && fileInfo[0].FileVersion != null)
-                    stringBuildere.AppendLine("文件版本：" + fileInfo[0].FileVersion);
+                    stringBuilder.AppendLine("文件版本：" + fileInfo[0].FileVersion);
                 if (cbMD5.Checked)
-                    stringBuildere.AppendLine("MD5：" + fileInfo[0].MD5);
+                    stringBuilder.AppendLine("MD5：" + fileInfo[0].MD5);
                 if (cbSHA1.Checked)
-                    stringBuildere.AppendLine("SHA1：" + fileInfo[0].SHA1);
+                    stringBuilder.AppendLine("SHA1：" + fileInfo[0].SHA1);
                 if (cbCRC32.Checked && fileInfo[0].CRC32 != "0")
-                    stringBuildere.AppendLine("CRC32：" + fileInfo[0].CRC32);
+                    stringBuilder.AppendLine("CRC32：" + fileInfo[0].CRC32);
 
                 // The blank line separates one file's block from the next, for example in a folder
                 // batch.
-                stringBuildere.AppendLine();
+                stringBuilder.AppendLine();
                 // AppendText raises TextChanged, which enables the clear, copy and save buttons.
-                txtResult.AppendText(stringBuildere.ToString());
+                txtResult.AppendText(stringBuilder.ToString());
             }
             catch (Exception exp)
             {
