@@ -264,8 +264,7 @@ namespace Get_Hash
             {
                 // GetFiles lists only the top level of the folder, so subfolders are not searched.
                 // ShowText catches errors per file, so one unreadable file does not stop the rest.
-                var folder = Directory.GetFiles(folderBrowserDialog.SelectedPath);
-                var files = folder.ToList<string>();
+                var files = Directory.GetFiles(folderBrowserDialog.SelectedPath);
                 foreach (string file in files)
                 {
                     ShowText(file);
