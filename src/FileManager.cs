@@ -47,8 +47,8 @@ namespace Get_Hash
             };
 
             //一次读取文件，同时计算三种HASH
-            using (MD5 md5 = System.Security.Cryptography.MD5.Create())
-            using (SHA1 sha1 = System.Security.Cryptography.SHA1.Create())
+            using (MD5 md5 = MD5.Create())
+            using (SHA1 sha1 = SHA1.Create())
             using (FileStream stream = File.OpenRead(fileName))
             {
                 Crc32 crc32 = new Crc32();
